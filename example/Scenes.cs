@@ -47,11 +47,9 @@ public static class Scenes
 
     static AudioClip Clip(string name) => new AudioClip { name = name };
 
-    static AudioSource Sound(GameObject obj, string clip)
+    static void Sound(GameObject obj, string clip)
     {
-        AudioSource sound = obj.AddComponent<AudioSource>();
-        sound.clip = Clip(clip);
-        return sound;
+        obj.AddComponent<AudioSource>().clip = Clip(clip);
     }
 
     static Sprite[] Sprites(string name) => new[] { new Sprite { name = name + " 0" }, new Sprite { name = name + " 1" } };
