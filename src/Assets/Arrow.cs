@@ -44,9 +44,9 @@ public class Arrow : MonoBehaviour
             return;
         }
         near = (near_gohan.transform.position - player.transform.position).magnitude;
-        float x = near_gohan.transform.position.y - player.transform.position.y;
-        float y = near_gohan.transform.position.x - player.transform.position.x;
-        float ang = Mathf.Atan2(x, y) * Mathf.Rad2Deg + ( 270f - controller.gra_dir);
+        float y = near_gohan.transform.position.y - player.transform.position.y;
+        float x = near_gohan.transform.position.x - player.transform.position.x;
+        float ang = Mathf.Atan2(y, x) * Mathf.Rad2Deg + ( 270f - controller.gra_dir);
         transform.localEulerAngles = new Vector3(0f, 0f, ang);
 
     }
