@@ -11,8 +11,7 @@ public class Arrow : MonoBehaviour
     void Start()
     {
         player = GameObject.Find("Player");
-        controller = GameObject.Find("Main").
-            GetComponent<Controller>(); ;
+        controller = GameObject.Find("Main").GetComponent<Controller>();
         transform.localEulerAngles = new Vector3(0f, 0f, 10f);
         gohans = GameObject.FindGameObjectsWithTag("Gohan");
         int rand = Random.Range(0, gohans.Length);
