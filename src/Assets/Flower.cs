@@ -21,9 +21,9 @@ public class Flower : MonoBehaviour
     {
         if(collision.tag == "Neko")
         {
-            Vector3 hoshi_pos = collision.transform.position;
+            Vector3 neko_pos = collision.transform.position;
             Rigidbody2D rb = collision.GetComponent<Rigidbody2D>();
-            Vector3 vel = (hoshi_pos - pos) * 5f;
+            Vector3 vel = (neko_pos - pos) * 5f;
             rb.velocity = vel;
             sound.Play();
         }
