@@ -27,10 +27,10 @@ public class Kuro : MonoBehaviour
         kyori = (player_pos - self_pos).magnitude;
         if(kyori < 1f && !neko.death)
         {
-            Rigidbody2D player_rd = player.GetComponent<Rigidbody2D>();
+            Rigidbody2D player_rb = player.GetComponent<Rigidbody2D>();
             Vector3 player_vel = (player_pos - self_pos) * 5f;
             Vector3 self_vel = (self_pos - player_pos) * 2f;
-            player_rd.velocity = player_vel;
+            player_rb.velocity = player_vel;
             rb.velocity = self_vel;
             if (!sound.isPlaying)
             {
