@@ -42,7 +42,7 @@ public class Neko : MonoBehaviour
 
         if(death)
         {
-            transform.position = death_pos + new Vector3(0f, 0f, 0f);
+            transform.position = death_pos;
             transform.localEulerAngles = death_ang;
             time += 10 * Time.deltaTime;
             if(time > 2f)
