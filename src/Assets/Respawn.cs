@@ -31,7 +31,7 @@ public class Respawn : MonoBehaviour
     {
         player.GetComponent<Neko>().death_pos = player.transform.position;
         player.GetComponent<Neko>().death_ang = player.transform.eulerAngles;
-        GameObject.Find("Player").GetComponent<Player>().Play(1) ;
+        player.GetComponent<Player>().Play(1);
         player.GetComponent<Neko>().death = true;
     }
 }
